@@ -229,9 +229,6 @@ namespace Saturn9
             // letter and number keys line up from the same left edge. Its Y position is left as it
             // is.
             HELMET_KEYBOARD_POS.X = 60;
-            string keyboard1 = "QWERTYUIOP";
-            string keyboard2 = "ASDFGHJKL";
-            string keyboard3 = "ZXCVBNM";
             string networkLink = "COMPUTER LINK ACTIVE";
             // Helmet messages are added again every frame while the terminal is in use. Each
             // message type is reused, so repeated calls do not pile up copies of the same text.
@@ -243,34 +240,7 @@ namespace Saturn9
                 {
                     // The letter-keyboard prompts appear only until the password is answered.
                     // After that, only the exit prompt is shown, at a slightly different height.
-                    g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD11, "[A]-SELECT LETTER", new Vector2(30, 335), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
-                    g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD12, "[B]-EXIT   [X]-DEL", new Vector2(30, 355), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
-                    g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD13, "LEFT STICK-MOVE CURSOR", new Vector2(30, 375), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
-
-                    int i;
-                    // The row's key count comes from VIEW_ANIM_IDLE_STAKE rather than a literal;
-                    // keyboard1 has 10 letters, so Substring(i, 1) throws if that constant ever
-                    // exceeds 10. The helmet message types for this row start at USING_LCD40 and
-                    // are offset by i.
-                    for (i = 0; i < VIEW_ANIM_IDLE_STAKE; i++)
-                    {
-                        g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD40 + i), keyboard1.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
-                    }
-
-                    // Each keyboard row is offset by HELMET_KEYBOARD_Y, and each key sits 38
-                    // pixels further right. For example, key 3 of the second row is drawn at X =
-                    // 60 + 114 = 174.
-                    for (i = 0; i < 9; i++)
-                    {
-                        g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD50 + i), keyboard2.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y + HELMET_KEYBOARD_Y), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
-                    }
-
-                    for (i = 0; i < 7; i++)
-                    {
-                        g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD59 + i), keyboard3.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y + HELMET_KEYBOARD_Y * 2), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
-                    }
-
-
+                    AddHelmetKeyboard();
                 }
                 else
                 {
@@ -347,60 +317,7 @@ namespace Saturn9
                 case LCDMenu.NETWORKMENU:
                     if (!m_NetworkPasswordAnswered)
                     {
-                        // Vertical and horizontal moves share one timer. A diagonal push in the
-                        // same frame can therefore move both row and column before the 0.25 second
-                        // delay starts.
-                        if (m_LCDCursorMoveTimer < timeTotal)
-                        {
-                            if (m_Movement.Y < -0.5f && m_KeyboardRow > 0)
-                            {
-                                m_KeyboardRow--;
-                                m_LCDCursorMoveTimer = timeTotal + 0.25f;
-                                g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
-                            }
-                            if (m_Movement.Y > 0.5f && m_KeyboardRow < 2)
-                            {
-                                m_KeyboardRow++;
-                                m_LCDCursorMoveTimer = timeTotal + 0.25f;
-                                g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
-                            }
-
-                            // maxIndexInRow is the last valid column in each row and matches the
-                            // drawn rows: 10 keys (index 9), 9 keys (index 8) and 7 keys (index
-                            // 6). If a row's string length changes, this value must change with
-                            // it.
-                            int maxIndexInRow = 9;
-                            if (m_KeyboardRow == 1)
-                            {
-                                maxIndexInRow = 8;
-                            }
-                            else if (m_KeyboardRow == 2)
-                            {
-                                maxIndexInRow = 6;
-                            }
-
-                            if (m_Movement.X < -0.5f && m_KeyboardCol > 0)
-                            {
-                                m_KeyboardCol--;
-                                m_LCDCursorMoveTimer = timeTotal + 0.25f;
-                                g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
-                            }
-                            if (m_Movement.X > 0.5f && m_KeyboardCol < maxIndexInRow)
-                            {
-                                m_KeyboardCol++;
-                                m_LCDCursorMoveTimer = timeTotal + 0.25f;
-                                g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
-                            }
-                            // Column clamping runs after the row has moved. Moving down from
-                            // column 9 on the top row into a shorter row would otherwise leave the
-                            // column pointing past that row's last key. For example, column 9 on
-                            // row 0 becomes column 6 on row 2.
-                            if (m_KeyboardCol > maxIndexInRow)
-                            {
-                                m_KeyboardCol = maxIndexInRow;
-                            }
-
-                        }
+                        UpdateHelmetKeyboardCursor(timeTotal);
                     }
                     else
                     {
@@ -492,6 +409,105 @@ namespace Saturn9
 
                     }
                     break;
+            }
+        }
+
+        // The rows of the helmet's letter keyboard
+        string keyboard1 = "QWERTYUIOP";
+        string keyboard2 = "ASDFGHJKL";
+        string keyboard3 = "ZXCVBNM";
+
+        /// <summary>
+        /// The helmet's letter keyboard and its prompts.
+        /// </summary>
+        private void AddHelmetKeyboard()
+        {
+            g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD11, "[A]-SELECT LETTER", new Vector2(30, 335), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
+            g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD12, "[B]-EXIT   [X]-DEL", new Vector2(30, 355), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
+            g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD13, "LEFT STICK-MOVE CURSOR", new Vector2(30, 375), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
+
+            int i;
+            // The row's key count comes from VIEW_ANIM_IDLE_STAKE rather than a literal;
+            // keyboard1 has 10 letters, so Substring(i, 1) throws if that constant ever
+            // exceeds 10. The helmet message types for this row start at USING_LCD40 and
+            // are offset by i.
+            for (i = 0; i < VIEW_ANIM_IDLE_STAKE; i++)
+            {
+                g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD40 + i), keyboard1.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
+            }
+
+            // Each keyboard row is offset by HELMET_KEYBOARD_Y, and each key sits 38
+            // pixels further right. For example, key 3 of the second row is drawn at X =
+            // 60 + 114 = 174.
+            for (i = 0; i < 9; i++)
+            {
+                g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD50 + i), keyboard2.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y + HELMET_KEYBOARD_Y), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
+            }
+
+            for (i = 0; i < 7; i++)
+            {
+                g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD59 + i), keyboard3.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y + HELMET_KEYBOARD_Y * 2), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
+            }
+        }
+
+        /// <summary>
+        /// Moves the letter keyboard's cursor with the left stick.
+        /// </summary>
+        private void UpdateHelmetKeyboardCursor(float timeTotal)
+        {
+            // Vertical and horizontal moves share one timer. A diagonal push in the
+            // same frame can therefore move both row and column before the 0.25 second
+            // delay starts.
+            if (m_LCDCursorMoveTimer < timeTotal)
+            {
+                if (m_Movement.Y < -0.5f && m_KeyboardRow > 0)
+                {
+                    m_KeyboardRow--;
+                    m_LCDCursorMoveTimer = timeTotal + 0.25f;
+                    g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
+                }
+                if (m_Movement.Y > 0.5f && m_KeyboardRow < 2)
+                {
+                    m_KeyboardRow++;
+                    m_LCDCursorMoveTimer = timeTotal + 0.25f;
+                    g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
+                }
+
+                // maxIndexInRow is the last valid column in each row and matches the
+                // drawn rows: 10 keys (index 9), 9 keys (index 8) and 7 keys (index
+                // 6). If a row's string length changes, this value must change with
+                // it.
+                int maxIndexInRow = 9;
+                if (m_KeyboardRow == 1)
+                {
+                    maxIndexInRow = 8;
+                }
+                else if (m_KeyboardRow == 2)
+                {
+                    maxIndexInRow = 6;
+                }
+
+                if (m_Movement.X < -0.5f && m_KeyboardCol > 0)
+                {
+                    m_KeyboardCol--;
+                    m_LCDCursorMoveTimer = timeTotal + 0.25f;
+                    g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
+                }
+                if (m_Movement.X > 0.5f && m_KeyboardCol < maxIndexInRow)
+                {
+                    m_KeyboardCol++;
+                    m_LCDCursorMoveTimer = timeTotal + 0.25f;
+                    g.m_SoundManager.Play(SoundManager.SFX.DoorLock);
+                }
+                // Column clamping runs after the row has moved. Moving down from
+                // column 9 on the top row into a shorter row would otherwise leave the
+                // column pointing past that row's last key. For example, column 9 on
+                // row 0 becomes column 6 on row 2.
+                if (m_KeyboardCol > maxIndexInRow)
+                {
+                    m_KeyboardCol = maxIndexInRow;
+                }
+
             }
         }
     }

@@ -152,9 +152,29 @@ namespace Saturn9
 
         public void UpdateUsingLCD1()
         {
-            // The SOS screen takes password buttons rather than the stick, so it shows a different
-            // prompt set with no up/down hint.
-            if (m_LCDMenu == LCDMenu.SOSSYSTEM)
+            AddLCDPrompts(m_LCDMenu == LCDMenu.SOSSYSTEM);
+            UpdatePlayerUsingLCD();
+
+            // Uses total game time as the clock for the cursor repeat delay.
+            float lTime = (float)g.m_App.m_GameTime.TotalGameTime.TotalSeconds;
+           
+            // which row are we highlighting
+            switch (m_LCDMenu)
+            {
+                case LCDMenu.MAIN_MENU1:
+                    UpdateLCDCursor(4, lTime);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The helmet prompts of a terminal page, and the computer link message.
+        /// </summary>
+        private void AddLCDPrompts(bool bPassword)
+        {
+            // The password screens take password buttons rather than the stick, so they show a
+            // different prompt set with no up/down hint.
+            if (bPassword)
             {
                 g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD11, "[A][X][Y]-ENTER PASSWORD", new Vector2( 30, 335), 1f, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
                 g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD12, "[B]-EXIT",                new Vector2( 30, 355), 1f, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
@@ -167,25 +187,21 @@ namespace Saturn9
             }
             string s = "COMPUTER LINK ACTIVE";
             g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD14, s,                        new Vector2(g.m_App.GetHudCentreX(s, g.m_App.hudFont), 90), 1f, g.m_App.HUD_GREEN, SoundManager.SFX.TextPrompt, g.m_App.hudFont, true);
-            UpdatePlayerUsingLCD();
+        }
 
-            // Uses total game time as the clock for the cursor repeat delay.
-            float lTime = (float)g.m_App.m_GameTime.TotalGameTime.TotalSeconds;
-           
-            // which row are we highlighting
-            switch (m_LCDMenu)
+        /// <summary>
+        /// Moves the cursor over the lRows rows of a terminal menu with the left stick.
+        /// </summary>
+        private void UpdateLCDCursor(int lRows, float lTime)
+        {
+            // Holds off further cursor moves for 0.25s after each move, so holding the
+            // stick steps through the rows one at a time.
+            if (m_LCDCursorMoveTimer < lTime)
             {
-                case LCDMenu.MAIN_MENU1:
-                    // Holds off further cursor moves for 0.25s after each move, so holding the
-                    // stick steps through the rows one at a time.
-                    if (m_LCDCursorMoveTimer < lTime)
-                    {
-                        // The stick has to pass 0.5 either way. The row stays between 0 and 3,
-                        // which matches the four entries drawn in MAIN_MENU1.
-                        if (m_Movement.Y < -0.5f && m_LCDCursorRow>0) { m_LCDCursorRow--; m_LCDCursorMoveTimer = lTime + 0.25f; m_LCDCursorOn = true; m_LCDCursorBlink = 0; g.m_SoundManager.Play(SoundManager.SFX.HudCursorMove); }
-                        if (m_Movement.Y > 0.5f && m_LCDCursorRow<3) { m_LCDCursorRow++; m_LCDCursorMoveTimer = lTime + 0.25f; m_LCDCursorOn = true; m_LCDCursorBlink = 0; g.m_SoundManager.Play(SoundManager.SFX.HudCursorMove); }
-                    }
-                    break;
+                // The stick has to pass 0.5 either way. The row stays between 0 and
+                // lRows - 1, which matches the entries drawn in the menu.
+                if (m_Movement.Y < -0.5f && m_LCDCursorRow>0) { m_LCDCursorRow--; m_LCDCursorMoveTimer = lTime + 0.25f; m_LCDCursorOn = true; m_LCDCursorBlink = 0; g.m_SoundManager.Play(SoundManager.SFX.HudCursorMove); }
+                if (m_Movement.Y > 0.5f && m_LCDCursorRow<lRows-1) { m_LCDCursorRow++; m_LCDCursorMoveTimer = lTime + 0.25f; m_LCDCursorOn = true; m_LCDCursorBlink = 0; g.m_SoundManager.Play(SoundManager.SFX.HudCursorMove); }
             }
         }
 
@@ -356,17 +372,7 @@ namespace Saturn9
                     lRow4.Y += lRowSmallSpace;
                     g.m_App.screenManager.SpriteBatch.DrawString(s, "security system.", lRow4, LCD);
                     lRow4.Y += 100;
-                    // Builds the four slots as "- ", "A ", "X " or "Y ". Code 0 means an empty
-                    // slot, so a fresh password shows "- - - - ".
-                    string lPassword = "";
-                    for (int i=0;i<4;i++)
-                    {
-                        if (m_Password[i] == 0) lPassword += "- ";
-                        if (m_Password[i] == 1) lPassword += "A ";
-                        if (m_Password[i] == 2) lPassword += "X ";
-                        if (m_Password[i] == 3) lPassword += "Y ";
-                    }
-                    g.m_App.screenManager.SpriteBatch.DrawString(s, lPassword, lRow4, LCD);
+                    g.m_App.screenManager.SpriteBatch.DrawString(s, GetPasswordText(m_Password), lRow4, LCD);
                     break;
 
                 // glitch animating from sos
@@ -486,6 +492,21 @@ namespace Saturn9
                 g.m_SoundManager.Play(SoundManager.SFX.Unlock);
             }
             else ResetPassword();
+        }
+
+        private string GetPasswordText(int[] lCodes)
+        {
+            // Builds the four slots as "- ", "A ", "X " or "Y ". Code 0 means an empty
+            // slot, so a fresh password shows "- - - - ".
+            string lPassword = "";
+            for (int i=0;i<4;i++)
+            {
+                if (lCodes[i] == 0) lPassword += "- ";
+                if (lCodes[i] == 1) lPassword += "A ";
+                if (lCodes[i] == 2) lPassword += "X ";
+                if (lCodes[i] == 3) lPassword += "Y ";
+            }
+            return lPassword;
         }
 
         private void ResetPassword()

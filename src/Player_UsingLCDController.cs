@@ -159,20 +159,7 @@ namespace Saturn9
 
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Enter password: ", XY, c);
 
-                            string Number = "";
-                            // The seven password slots hold one byte each. A zero byte means the
-                            // slot is still empty and is shown as "- ". Any other byte is decoded
-                            // as a single UTF-8 character, so entries must be single-byte ASCII
-                            // codes.
-                            for (int i = 0; i < 7; i++)
-                            {
-                                if (m_NetworkPassword[i] == 0)
-                                    Number += "- ";
-                                else
-                                    Number += Encoding.UTF8.GetString(m_NetworkPassword, i, 1);
-                            }
-
-                            g.m_App.screenManager.SpriteBatch.DrawString(font, Number, XY + new Vector2(200, 0), c);
+                            g.m_App.screenManager.SpriteBatch.DrawString(font, GetSlotText(m_NetworkPassword), XY + new Vector2(200, 0), c);
                         }
                         else
                         {                            
@@ -497,6 +484,23 @@ namespace Saturn9
                 ToUse.EmissiveColor = new Vector3(1.0f, 1.0f, 1.0f);
                 ToUse.TransparencyMode = TransparencyMode.None;
             }
+        }
+
+        private string GetSlotText(byte[] slots)
+        {
+            string Number = "";
+            // The password slots hold one byte each. A zero byte means the
+            // slot is still empty and is shown as "- ". Any other byte is decoded
+            // as a single UTF-8 character, so entries must be single-byte ASCII
+            // codes.
+            for (int i = 0; i < slots.Length; i++)
+            {
+                if (slots[i] == 0)
+                    Number += "- ";
+                else
+                    Number += Encoding.UTF8.GetString(slots, i, 1);
+            }
+            return Number;
         }
 
         public void UpdateUsingSafe()

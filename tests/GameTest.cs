@@ -1,0 +1,49 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Saturn9;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Saturn9.Tests
+{
+    /// <summary>
+    /// Starts the game as Program does and plays it frame by frame, with the keys given as the
+    /// keyboard's state. Each test has a game of its own; none is disposed, as MonoGame's audio
+    /// doesn't start again after a game is disposed.
+    /// </summary>
+    public abstract class GameTest
+    {
+        protected App app;
+        protected Player player;
+        protected double step = 0.3;
+        double time = 1;
+
+        protected GameTest()
+        {
+            app = new App();
+            app.RunOneFrame();
+            player = app.m_GameplayScreen.m_Player;
+        }
+
+        // One frame with these keys down, step seconds after the last: more than the cursor's repeat delay
+        protected void Frame(params Keys[] keys)
+        {
+            time += step;
+            app.m_GameTime = new GameTime(TimeSpan.FromSeconds(time), TimeSpan.FromSeconds(step));
+            app.m_GameplayScreen.HandleInput(new KeyboardState(keys), new GamePadState());
+            app.m_GameplayScreen.Draw();
+        }
+
+        // Each key pressed and let go, one after the other
+        protected void Press(params Keys[] keys)
+        {
+            foreach (Keys key in keys)
+            {
+                Frame(key);
+                Frame();
+            }
+        }
+    }
+}
