@@ -36,6 +36,30 @@ namespace Saturn9.Tests
             app.m_GameplayScreen.Draw();
         }
 
+        // The helmet's letter keyboard and number keypad, row by row as they are drawn
+        protected static readonly string[] KEYBOARD = { "QWERTYUIOP", "ASDFGHJKL", "ZXCVBNM" };
+        protected static readonly string[] KEYPAD = { "789", "456", "123" };
+
+        // Moves the helmet cursor to each character code's key and presses [A] on it
+        protected void Type(string[] layout, params int[] codes)
+        {
+            foreach (int code in codes)
+            {
+                int row = Array.FindIndex(layout, keys => keys.IndexOf((char)code) >= 0);
+                int col = layout[row].IndexOf((char)code);
+                while (player.m_KeyboardRow != row) Press(player.m_KeyboardRow < row ? Keys.Down : Keys.Up);
+                while (player.m_KeyboardCol != col) Press(player.m_KeyboardCol < col ? Keys.Right : Keys.Left);
+                Press(Keys.A);
+            }
+        }
+
+        // Enters password codes with the buttons: 1 [A], 2 [X], 3 [Y]
+        protected void EnterPassword(params int[] codes)
+        {
+            foreach (int code in codes)
+                Press(new[] { Keys.A, Keys.X, Keys.Y }[code - 1]);
+        }
+
         // Each key pressed and let go, one after the other
         protected void Press(params Keys[] keys)
         {

@@ -19,13 +19,14 @@ namespace Saturn9.Tests
             Press(Keys.A);
             Assert.Equal(Player.LCDMenu.CAPTAIN1, player.m_LCDMenu);
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
+            Assert.Equal("captain_log1", MediaPlayer.Queue.ActiveSong.Name);
             Press(Keys.B, Keys.Down, Keys.Down, Keys.Down, Keys.A);
             Assert.Equal(Player.LCDMenu.SOSSYSTEM, player.m_LCDMenu);
 
-            Press(Keys.Y, Keys.X, Keys.A, Keys.Y);
+            EnterPassword(3, 2, 1, 3);
             Assert.False(player.m_Door0Unlocked);
             Assert.Equal(new[] { 0, 0, 0, 0 }, player.m_Password);
-            Press(Keys.Y, Keys.X, Keys.X, Keys.Y);
+            EnterPassword(3, 2, 2, 3);
             Assert.True(player.m_Door0Unlocked);
 
             Press(Keys.B, Keys.B);
