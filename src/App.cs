@@ -60,13 +60,13 @@ namespace Saturn9
             // The level isn't written: its screens, safe and note stand where the scene draws them flat.
             sceneInterface = new SceneInterface();
             m_LCD1RenderTarget = new RenderTarget2D(GraphicsDevice, 512, 512);
-            m_LCD1 = AddSceneObject("LCD1", new Rectangle(20, 130, 400, 400), null, Color.White);
-            m_LCD2 = AddSceneObject("LCD2", new Rectangle(440, 130, 400, 400), null, Color.White);
+            m_LCD1 = AddSceneObject("LCD1", new Rectangle(450, 130, 280, 280), null, Color.White);
+            m_LCD2 = AddSceneObject("LCD2", new Rectangle(740, 130, 280, 280), null, Color.White);
             g.m_ItemManager = new ItemManager();
-            SceneObject paper = AddSceneObject("SafeTextPaper", new Rectangle(880, 240, 110, 60), compassHTexture, Color.LightYellow);
+            SceneObject paper = AddSceneObject("SafeTextPaper", new Rectangle(670, 480, 110, 60), compassHTexture, Color.LightYellow);
             paper.Visibility = ObjectVisibility.None;
             g.m_ItemManager.Add(new Item((int)Item.ItemType.SafeTextPaper, paper));
-            g.m_ItemManager.Add(new Item(Player.VIEW_ANIM_RELOAD_PISTOL, AddSceneObject("Safe", new Rectangle(860, 200, 150, 140), compassHTexture, Color.SlateGray)));
+            g.m_ItemManager.Add(new Item(Player.VIEW_ANIM_RELOAD_PISTOL, AddSceneObject("Safe", new Rectangle(650, 440, 150, 140), compassHTexture, Color.SlateGray)));
 
             m_GameplayScreen = new GameplayScreen();
         }
