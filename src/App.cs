@@ -56,10 +56,17 @@ namespace Saturn9
             m_SOS2Texture = Content.Load<Texture2D>("Textures/sos2");
             compassHTexture = Content.Load<Texture2D>("Textures/compassH");
             g.m_SoundManager = new SoundManager(Content);
+            m_LCD1RenderTarget = new RenderTarget2D(GraphicsDevice, 512, 512);
+            LoadLevel();
+        }
 
+        /// <summary>
+        /// Fills the scene and starts the game in it.
+        /// </summary>
+        public void LoadLevel()
+        {
             // The level isn't written: its screens, safe and note stand where the scene draws them flat.
             sceneInterface = new SceneInterface();
-            m_LCD1RenderTarget = new RenderTarget2D(GraphicsDevice, 512, 512);
             m_LCD1 = AddSceneObject("LCD1", new Rectangle(450, 130, 280, 280), null, Color.White);
             m_LCD2 = AddSceneObject("LCD2", new Rectangle(740, 130, 280, 280), null, Color.White);
             g.m_ItemManager = new ItemManager();

@@ -10,20 +10,26 @@ namespace Saturn9.Tests
 {
     /// <summary>
     /// Starts the game as Program does and plays it frame by frame, with the keys given as the
-    /// keyboard's state. Each test has a game of its own; none is disposed, as MonoGame's audio
-    /// doesn't start again after a game is disposed.
+    /// keyboard's state. The tests share one game, as a second one crashes now and then; each
+    /// test starts the level anew.
     /// </summary>
     public abstract class GameTest
     {
+        static App s_App;
+        static double time;
         protected App app;
         protected Player player;
         protected double step = 0.3;
-        double time = 1;
 
         protected GameTest()
         {
-            app = new App();
-            app.RunOneFrame();
+            if (s_App == null)
+            {
+                s_App = new App();
+                s_App.RunOneFrame();
+            }
+            else s_App.LoadLevel();
+            app = s_App;
             player = app.m_GameplayScreen.m_Player;
         }
 
