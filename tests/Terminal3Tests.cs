@@ -7,7 +7,7 @@ namespace Saturn9.Tests
     public class Terminal3Tests : GameTest
     {
         [Fact]
-        public void EveryLogAndNoteOpensAndGoesBack()
+        public void EveryLogAndNoteOpensAndGoesBackOutOfTheTerminal()
         {
             Press(Keys.D3, Keys.A, Keys.A);
             Assert.Equal(Player.LCDMenu.CAPTAIN3, player.m_LCDMenu);
@@ -20,6 +20,9 @@ namespace Saturn9.Tests
             Assert.Equal(Player.LCDMenu.MEDICALNOTES, player.m_LCDMenu);
             Press(Keys.B);
             Assert.Equal(Player.LCDMenu.MAIN_MENU3, player.m_LCDMenu);
+            Press(Keys.B);
+            Assert.Equal(Player.STATE.InGame, player.m_State);
+            Assert.InRange(player.m_LCDMenu, Player.LCDMenu.OFF, Player.LCDMenu.SHOW_SOS_GLITCH1_IN);
         }
     }
 }
