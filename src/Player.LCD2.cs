@@ -10,6 +10,30 @@ namespace Saturn9
         // Door 1's password, as codes of m_Password, that the security question reminds of
         static readonly int[] DOOR1_PASSWORD_REMINDER = { 2, 2, 2, 2 };
 
+        static readonly string[] CAPTAIN2_LOG = {
+            "CAPTAINS LOG #2",
+            "Simmons hasn't been himself these last few",
+            "days. He spends hours alone in the engine",
+            "room and says the Lenndrive is fine.", "",
+            "Dr Holtz's samples are taking up half the",
+            "cargo hold. She wants to stay on another",
+            "week - I told her we leave on schedule.", "",
+            "Still no word from the Company. I've had",
+            "the security doors locked down at night." };
+
+        static readonly string[] HOLTZ2_LOG = {
+            "DR HOLTZ LOG #2",
+            "The mass-spec results make no sense. There's",
+            "an organic trace in every sample, and the DNA",
+            "analyser can't match it to anything we know.",
+            "Samuel thinks the analyser is faulty.", "",
+            "Simmons came by the lab asking about the",
+            "samples. He looked pale and kept scratching",
+            "at his neck. Says the new O2 system is fine,",
+            "but that funny smell is getting worse." };
+
+        static readonly string[] SIMMONS2_LOG = { "ENGINEER SIMMONS LOG #2", "<EOF>" };
+
         public void DrawLCD2()
         {
             for (int iStates = 0; iStates < 8; iStates++) g.m_App.GraphicsDevice.SamplerStates[iStates] = SamplerState.PointClamp;
@@ -39,43 +63,17 @@ namespace Saturn9
                     b.DrawString(s, "Door System Control", lRow, LCD);
                     break;
                 case LCDMenu.CAPTAIN2:
-                    b.DrawString(s, "CAPTAINS LOG #2", lRow + new Vector2(100, 0), LCD);
-                    lRow.Y += 50;
-                    foreach (string lLine in new[] {
-                        "Simmons hasn't been himself these last few",
-                        "days. He spends hours alone in the engine",
-                        "room and says the Lenndrive is fine.", "",
-                        "Dr Holtz's samples are taking up half the",
-                        "cargo hold. She wants to stay on another",
-                        "week - I told her we leave on schedule.", "",
-                        "Still no word from the Company. I've had",
-                        "the security doors locked down at night." })
-                    {
-                        b.DrawString(s, lLine, lRow, LCD);
-                        lRow.Y += lRowSmallSpace;
-                    }
-                    break;
                 case LCDMenu.HOLTZ2:
-                    b.DrawString(s, "DR HOLTZ LOG #2", lRow + new Vector2(100, 0), LCD);
+                case LCDMenu.SIMMONS2:
+                    // a title, then the log's lines
+                    string[] lLog = m_LCDMenu == LCDMenu.CAPTAIN2 ? CAPTAIN2_LOG : m_LCDMenu == LCDMenu.HOLTZ2 ? HOLTZ2_LOG : SIMMONS2_LOG;
+                    b.DrawString(s, lLog[0], lRow + new Vector2(100, 0), LCD);
                     lRow.Y += 50;
-                    foreach (string lLine in new[] {
-                        "The mass-spec results make no sense. There's",
-                        "an organic trace in every sample, and the DNA",
-                        "analyser can't match it to anything we know.",
-                        "Samuel thinks the analyser is faulty.", "",
-                        "Simmons came by the lab asking about the",
-                        "samples. He looked pale and kept scratching",
-                        "at his neck. Says the new O2 system is fine,",
-                        "but that funny smell is getting worse." })
+                    for (int i = 1; i < lLog.Length; i++)
                     {
-                        b.DrawString(s, lLine, lRow, LCD);
+                        b.DrawString(s, lLog[i], lRow, LCD);
                         lRow.Y += lRowSmallSpace;
                     }
-                    break;
-                case LCDMenu.SIMMONS2:
-                    b.DrawString(s, "ENGINEER SIMMONS LOG #2", lRow + new Vector2(100, 0), LCD);
-                    lRow.Y += 50;
-                    b.DrawString(s, "<EOF>", lRow, LCD);
                     break;
                 case LCDMenu.DOORSYSTEM:
                     b.DrawString(s, "DOOR SECURITY SYSTEM", lRow + new Vector2(100, 0), LCD);
