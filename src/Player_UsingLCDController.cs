@@ -516,16 +516,9 @@ namespace Saturn9
             string text = "KEYPAD LINK ACTIVE";
             g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD14, text, new Vector2(g.m_App.GetHudCentreX(text, g.m_App.hudFont), 90), 1f, g.m_App.HUD_GREEN, SoundManager.SFX.TextPrompt, g.m_App.hudFont, true);
 
-            text = "";
             // The safe code has four slots. Zero means empty and is shown as "- ". Other bytes are
             // shown as one character each.
-            for (int i = 0; i < 4; i++)
-            {
-                if (m_SafePassword[i] == 0)
-                    text += "- ";
-                else
-                    text += Encoding.UTF8.GetString(m_SafePassword, i, 1);
-            }
+            text = GetSlotText(m_SafePassword);
             g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD15, text, new Vector2(g.m_App.GetHudCentreX(text, g.m_App.hudFont), 110), 1f, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
 
             float xSpace = 37;
