@@ -73,7 +73,7 @@ namespace Saturn9
             SceneObject paper = AddSceneObject("SafeTextPaper", new Rectangle(670, 480, 110, 60), compassHTexture, Color.LightYellow);
             paper.Visibility = ObjectVisibility.None;
             g.m_ItemManager.Add(new Item((int)Item.ItemType.SafeTextPaper, paper));
-            g.m_ItemManager.Add(new Item(Player.VIEW_ANIM_RELOAD_PISTOL, AddSceneObject("Safe", new Rectangle(650, 440, 150, 140), compassHTexture, Color.SlateGray)));
+            g.m_ItemManager.Add(new Item((int)Item.ItemType.Safe, AddSceneObject("Safe", new Rectangle(650, 440, 150, 140), compassHTexture, Color.SlateGray)));
 
             m_GameplayScreen = new GameplayScreen();
         }

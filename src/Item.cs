@@ -6,7 +6,7 @@ namespace Saturn9
 {
     public class Item
     {
-        public enum ItemType { SafeTextPaper }
+        public enum ItemType { SafeTextPaper, Safe }
 
         public int m_Type;
         public SceneObject m_SceneObject;

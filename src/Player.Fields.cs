@@ -24,11 +24,12 @@ namespace Saturn9
         // Each trigger but NONE is the entity named "Trigger" and its name.
         public enum TRIGGERS { NONE, LCD1, LCD2, LCD3, LCD4, Safe }
 
-        // The weapon view's animations and hit zones
-        public const int VIEW_ANIM_IDLE_STAKE = 10;
-        public const int VIEW_ANIM_IDLE_PISTOL = 12;
-        public const int VIEW_ANIM_RELOAD_PISTOL = 13;
-        public const int VIEW_ANIM_RELOAD_RPG = 15;
+        // the frames between blinks of the terminal cursor
+        public const int LCD_CURSOR_BLINK_FRAMES = 15;
+        // the screensaver trail's kept positions after the head, and those drawn
+        public const int SCREENSAVER_TRAIL = 15;
+        public const int SCREENSAVER_TRAIL_DRAWN = 12;
+        // no hit zone, for a use that isn't a hit
         public const int HITZONE_NONE = 0;
 
         public STATE m_State = STATE.InGame;
@@ -57,8 +58,8 @@ namespace Saturn9
         public bool m_DoorCrewExitUnlocked;
 
         // the screensaver's head and trail
-        public Vector2[] m_LinePos = new Vector2[VIEW_ANIM_RELOAD_RPG + 1];
-        public float[] m_LineRot = new float[VIEW_ANIM_RELOAD_RPG + 1];
+        public Vector2[] m_LinePos = new Vector2[SCREENSAVER_TRAIL + 1];
+        public float[] m_LineRot = new float[SCREENSAVER_TRAIL + 1];
         public Vector2 m_LineDir = new Vector2(1, 1);
 
         public Vector2 HELMET_KEYBOARD_POS = new Vector2(60, 230);

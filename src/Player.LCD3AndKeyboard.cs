@@ -427,11 +427,8 @@ namespace Saturn9
             g.m_App.AddHelmetMessage(HelmetMessage.TYPE.USING_LCD13, "LEFT STICK-MOVE CURSOR", new Vector2(30, 375), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
 
             int i;
-            // The row's key count comes from VIEW_ANIM_IDLE_STAKE rather than a literal;
-            // keyboard1 has 10 letters, so Substring(i, 1) throws if that constant ever
-            // exceeds 10. The helmet message types for this row start at USING_LCD40 and
-            // are offset by i.
-            for (i = 0; i < VIEW_ANIM_IDLE_STAKE; i++)
+            // The helmet message types for this row start at USING_LCD40 and are offset by i.
+            for (i = 0; i < 10; i++)
             {
                 g.m_App.AddHelmetMessage((HelmetMessage.TYPE)((int)HelmetMessage.TYPE.USING_LCD40 + i), keyboard1.Substring(i, 1), new Vector2(HELMET_KEYBOARD_POS.X + (38 * i), HELMET_KEYBOARD_POS.Y), 1, g.m_App.HUD_GREEN, SoundManager.SFX.END, g.m_App.hudFont, true);
             }

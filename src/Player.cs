@@ -208,9 +208,9 @@ namespace Saturn9
         public void DrawLCD()
         {
             // Counts frames, and the cursor visibility toggles once the count goes past
-            // VIEW_ANIM_RELOAD_RPG.
+            // LCD_CURSOR_BLINK_FRAMES.
             m_LCDCursorBlink++;
-            if (m_LCDCursorBlink > VIEW_ANIM_RELOAD_RPG)
+            if (m_LCDCursorBlink > LCD_CURSOR_BLINK_FRAMES)
             {
                 m_LCDCursorOn = !m_LCDCursorOn;
                 m_LCDCursorBlink = 0;
@@ -432,7 +432,7 @@ namespace Saturn9
             // Shifts the trail history one slot back before slot 0 moves, so slot i holds where
             // the head was i frames ago; it runs from the top down so no entry is overwritten
             // before it is copied.
-            for (int i=VIEW_ANIM_RELOAD_RPG; i>0;i--)
+            for (int i=SCREENSAVER_TRAIL; i>0;i--)
             {
                 m_LinePos[i] = m_LinePos[i-1];
                 m_LineRot[i] = m_LineRot[i-1];
@@ -452,9 +452,9 @@ namespace Saturn9
             m_LineRot[0] += 0.1f;
             // Draws the head and its trail, fading each older slot by i/16, so slot 0 is full
             // strength and slot 8 is at half alpha.
-            for (int i=0;i<VIEW_ANIM_IDLE_PISTOL;i++)
+            for (int i=0;i<SCREENSAVER_TRAIL_DRAWN;i++)
             {
-                // VIEW_ANIM_IDLE_PISTOL is a dirty hack to leave trail
+                // SCREENSAVER_TRAIL_DRAWN is a dirty hack to leave trail
                 g.m_App.screenManager.SpriteBatch.Draw(g.m_App.compassHTexture, 
                     new Rectangle((int)m_LinePos[i].X, (int)m_LinePos[i].Y, 100, 3),
                     new Rectangle(0, 0, 100, 2), Color.Green*(1.0f-(i/16.0f)), m_LineRot[i], Vector2.Zero, SpriteEffects.None, 0);

@@ -233,7 +233,7 @@ namespace Saturn9
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Pinging Door 1 with 32 bytes of data.", XY, c);
 
-                        if (m_PingFrame > VIEW_ANIM_IDLE_STAKE)
+                        if (m_PingFrame > 10)
                         {
                             XY.Y += ySpacing;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.15.1 bytes = 32 time < 1 ms", XY, c);
@@ -272,7 +272,7 @@ namespace Saturn9
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Ping Door 2 with 32 bytes of data.", XY, c);
 
-                        if (m_PingFrame > VIEW_ANIM_IDLE_STAKE)
+                        if (m_PingFrame > 10)
                         {
                             XY.Y += ySpacing;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.30.3 bytes = 32 time < 1 ms", XY, c);
@@ -311,7 +311,7 @@ namespace Saturn9
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Ping Door 3 with 32 bytes of data.", XY, c);
 
-                        if (m_PingFrame > VIEW_ANIM_IDLE_STAKE)
+                        if (m_PingFrame > 10)
                         {
                             XY.Y += ySpacing;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.45.5 bytes = 32 time < 1 ms", XY, c);
@@ -350,7 +350,7 @@ namespace Saturn9
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Ping Door 4 with 32 bytes of data.", XY, c);
 
-                        if (m_PingFrame > VIEW_ANIM_IDLE_STAKE)
+                        if (m_PingFrame > 10)
                         {
                             XY.Y += ySpacing;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.60.7 bytes = 32 time < 1 ms", XY, c);
@@ -393,7 +393,7 @@ namespace Saturn9
                         // Until then it shows a timeout after 30 frames.
                         if (m_DoorCrewExitUnlocked)
                         {
-                            if (m_PingFrame > VIEW_ANIM_IDLE_STAKE)
+                            if (m_PingFrame > 10)
                             {
                                 XY.Y += ySpacing;
                                 g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.75.9 bytes = 32 time < 1 ms", XY, c);
@@ -682,7 +682,7 @@ namespace Saturn9
                 
                 // The item's safe-use is only called if the lookup finds it. A missing item leaves
                 // the rest of the unlock intact.
-                Item item = g.m_ItemManager.FindObjectByType(VIEW_ANIM_RELOAD_PISTOL);
+                Item item = g.m_ItemManager.FindObjectByType((int)Item.ItemType.Safe);
                 if (item != null)
                     item.PeerUseSafe(0, HITZONE_NONE);
 

@@ -23,7 +23,7 @@ namespace Saturn9.Tests
             Assert.True(app.sceneInterface.ObjectManager.Find("TriggerSafe", false, out trigger) && trigger.m_Complete);
             Item note = g.m_ItemManager.FindObjectByType((int)Item.ItemType.SafeTextPaper);
             Assert.True((note.m_SceneObject.Visibility & ObjectVisibility.Render) != 0);
-            Assert.Equal(ObjectVisibility.None, g.m_ItemManager.FindObjectByType(Player.VIEW_ANIM_RELOAD_PISTOL).m_SceneObject.Visibility);
+            Assert.Equal(ObjectVisibility.None, g.m_ItemManager.FindObjectByType((int)Item.ItemType.Safe).m_SceneObject.Visibility);
             Press(Keys.D5, Keys.A);
             Assert.Equal(Player.STATE.InGame, player.m_State);
         }
