@@ -20,8 +20,6 @@ namespace Saturn9
         /// </summary>
         public void DrawLCD3()
         {
-            double timeTotal = (double)g.m_App.m_GameTime.TotalGameTime.TotalSeconds;
-
             int i;
             // Point-clamp sampling on the first eight samplers keeps the LCD font crisp in the
             // render target, without blurring from filtering.
@@ -212,14 +210,14 @@ namespace Saturn9
                 // the cast gives null and the property sets below throw.
                 lcdEffect = g.m_App.m_LCD2.RenderableMeshes[0].Effect as DeferredObjectEffect;
 
-                lcdEffect.DiffuseMapTexture = (Texture2D)g.m_App.m_LCD1RenderTarget;
+                lcdEffect.DiffuseMapTexture = g.m_App.m_LCD1RenderTarget;
                 lcdEffect.SpecularAmount = 0.4f;
                 lcdEffect.SpecularPower = 10;
                 // Full emissive colour lets the screen text show at full brightness whatever the
                 // scene lighting. TransparencyMode.None draws the transparent cleared background
                 // as opaque.
                 lcdEffect.EmissiveColor = new Vector3(1, 1, 1);
-                lcdEffect.TransparencyMode = SynapseGaming.LightingSystem.Core.TransparencyMode.None;
+                lcdEffect.TransparencyMode = TransparencyMode.None;
             }
         }
 

@@ -423,7 +423,6 @@ namespace Saturn9
 
         public void DrawScreenSaver()
         {
-            float lTime = (float)g.m_App.m_GameTime.TotalGameTime.TotalSeconds;
             for (int iStates = 0; iStates < 8; iStates++) g.m_App.GraphicsDevice.SamplerStates[iStates] = SamplerState.PointClamp;
             g.m_App.GraphicsDevice.SetRenderTarget(g.m_App.m_LCD1RenderTarget);
             g.m_App.screenManager.SpriteBatch.Begin();

@@ -18,8 +18,6 @@ namespace Saturn9
         /// </summary>
         public void DrawLCD4()
         {
-            double TotalSeconds = g.m_App.m_GameTime.TotalGameTime.TotalSeconds;
-
             // Point sampling on all eight samplers keeps the LCD font texels sharp instead of
             // blurring them with linear filtering.
             for (int i = 0; i < 8; i++)
@@ -33,8 +31,6 @@ namespace Saturn9
             // the menu changes.
             g.m_App.GraphicsDevice.Clear(ClearOptions.Target, Color.Transparent, 1f, 0);
 
-            Vector2 Offset = new Vector2(0, 0);
-
             Color c = LCDGreen;
 
             int xSpacing = 40;
@@ -44,7 +40,7 @@ namespace Saturn9
 
             switch (m_LCDMenu)
             {
-                // Main Menu Sun 4
+                // Main Menu 4
                 //
                 case LCDMenu.MAIN_MENU4:
                     {
