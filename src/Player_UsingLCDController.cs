@@ -33,8 +33,8 @@ namespace Saturn9
 
             Color c = LCDGreen;
 
-            int xSpacing = 40;
-            int ySpacing = 32;
+            int lineSpacing = 40;
+            int lineSpacingSmall = 32;
 
             SpriteFont font = g.m_App.lcdFont;
 
@@ -49,21 +49,21 @@ namespace Saturn9
                         XY.Y += 80;
 
                         if (m_LCDCursorOn)
-                            g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * xSpacing), Color.White);
+                            g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * lineSpacing), Color.White);
 
                         XY.X += 20;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Captain Meyer Log Entry #4", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Dr Holtz Log Entry #4", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Engineer Simmons Log Entry #4", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Network Access", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         break;
                     }            
@@ -76,28 +76,28 @@ namespace Saturn9
                         XY.Y += 50;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Simmons has attacked and killed Dr Holtz and", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "and Curtis! He seems to have contracted", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
                         
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "something that has changed him beyond all", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "recognition. He is currently hiding out in", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "the cargo hold.", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "No response yet to our SOS. So I guess I'll", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "have to get past him to repair the Lenndrive", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "myself, if I've got any hope of getting out of", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "here alive.", XY, c);                        
 
@@ -113,19 +113,19 @@ namespace Saturn9
                         XY.Y += 50;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "I've holed myself up in the lab. Simmons has", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "gone crazy and - oh my god! - he killed", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "poor Sammuel.", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Captain's no use at all.", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "My only hope is - what's that noise?!", XY, c);
-                        XY.Y += ySpacing;
+                        XY.Y += lineSpacingSmall;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "<EOF>", XY, c);                        
 
@@ -163,18 +163,18 @@ namespace Saturn9
                             XY.Y += 150;
 
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Network Commands:", XY, c);
-                            XY.Y += xSpacing;
+                            XY.Y += lineSpacing;
 
                             if (m_LCDCursorOn)
-                                g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * xSpacing), Color.White);
+                                g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * lineSpacing), Color.White);
 
                             XY.X += 20;
                             
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "1. Ping Door", XY, c);
-                            XY.Y += xSpacing;
+                            XY.Y += lineSpacing;
 
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "2. Bring Door Online", XY, c);
-                            XY.Y += xSpacing;                            
+                            XY.Y += lineSpacing;                            
                         }
                         
                         break;
@@ -188,24 +188,24 @@ namespace Saturn9
                         XY.Y += 150;
 
                         if (m_LCDCursorOn)
-                            g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * xSpacing), Color.White);
+                            g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * lineSpacing), Color.White);
 
                         XY.X += 20;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Door #1", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Door #2", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Door #3", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Door #4", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Door #5", XY, c);
-                        XY.Y += xSpacing;                        
+                        XY.Y += lineSpacing;                        
 
                         // Drawing the door list resets the ping counter. Each door ping then
                         // replays from the start the next time one is chosen.
@@ -231,25 +231,25 @@ namespace Saturn9
 
                         if (m_PingFrame > 10)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.15.1 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 20)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.15.1 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 30)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.15.1 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 40)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "IP Address = 192.168.15.1", XY, Color.Gray);
                         }
 
@@ -270,25 +270,25 @@ namespace Saturn9
 
                         if (m_PingFrame > 10)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.30.3 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 20)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.30.3 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 30)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.30.3 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 40)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "IP Address = 192.168.30.3", XY, Color.Gray);
                         }
 
@@ -309,25 +309,25 @@ namespace Saturn9
 
                         if (m_PingFrame > 10)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.45.5 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 20)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.45.5 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 30)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.45.5 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 40)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "IP Address = 192.168.45.5", XY, Color.Gray);
                         }
 
@@ -348,25 +348,25 @@ namespace Saturn9
 
                         if (m_PingFrame > 10)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.60.7 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 20)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.60.7 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 30)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.60.7 bytes = 32 time < 1 ms", XY, c);
                         }
 
                         if (m_PingFrame > 40)
                         {
-                            XY.Y += ySpacing;
+                            XY.Y += lineSpacingSmall;
                             g.m_App.screenManager.SpriteBatch.DrawString(font, "IP Address = 192.168.60.7", XY, Color.Gray);
                         }
 
@@ -391,25 +391,25 @@ namespace Saturn9
                         {
                             if (m_PingFrame > 10)
                             {
-                                XY.Y += ySpacing;
+                                XY.Y += lineSpacingSmall;
                                 g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.75.9 bytes = 32 time < 1 ms", XY, c);
                             }
 
                             if (m_PingFrame > 20)
                             {
-                                XY.Y += ySpacing;
+                                XY.Y += lineSpacingSmall;
                                 g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.75.9 bytes = 32 time < 1 ms", XY, c);
                             }
 
                             if (m_PingFrame > 30)
                             {
-                                XY.Y += ySpacing;
+                                XY.Y += lineSpacingSmall;
                                 g.m_App.screenManager.SpriteBatch.DrawString(font, "Reply from 192.168.75.9 bytes = 32 time < 1 ms", XY, c);
                             }
 
                             if (m_PingFrame > 40)
                             {
-                                XY.Y += ySpacing;
+                                XY.Y += lineSpacingSmall;
                                 g.m_App.screenManager.SpriteBatch.DrawString(font, "IP Address = 192.168.75.9", XY, Color.Gray);
                             }
                         }
@@ -417,7 +417,7 @@ namespace Saturn9
                         {
                             if (m_PingFrame > 30)
                             {
-                                XY.Y += xSpacing;
+                                XY.Y += lineSpacing;
                                 g.m_App.screenManager.SpriteBatch.DrawString(font, "Request timed out. Not online.", XY, c);
                             }
                         }
@@ -432,12 +432,12 @@ namespace Saturn9
                         XY.Y += 150;
 
                         if (m_LCDCursorOn)
-                            g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * xSpacing), Color.White);
+                            g.m_App.screenManager.SpriteBatch.DrawString(font, ">", XY + new Vector2(0, m_LCDCursorRow * lineSpacing), Color.White);
 
                         XY.X += 20;
 
                         g.m_App.screenManager.SpriteBatch.DrawString(font, "Enter IP Address of Door to bring online:", XY, c);
-                        XY.Y += xSpacing;
+                        XY.Y += lineSpacing;
 
                         string Number = "";
                         // The first two bytes form the third octet and the third byte forms the
