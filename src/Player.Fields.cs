@@ -26,7 +26,7 @@ namespace Saturn9
 
         // the frames between blinks of the terminal cursor
         public const int LCD_CURSOR_BLINK_FRAMES = 15;
-        // the screensaver trail's kept positions after the head, and those drawn
+        // the screensaver trail: the positions kept after the head, and the slots drawn, head included
         public const int SCREENSAVER_TRAIL = 15;
         public const int SCREENSAVER_TRAIL_DRAWN = 12;
         // no hit zone, for a use that isn't a hit
